@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// game share preferences.
+/// </summary>
+public class GameSharePref 
+{
+	public static int GetCurrentState()
+	{
+		return PlayerPrefs.GetInt ("current_stage");
+	}
+
+	public static void SetCurrentState(int stage)
+	{
+		PlayerPrefs.SetInt ("current_stage", stage);
+	}
+
+	public static void SetMaxLevel()
+	{
+		if (GetCurrentState () == GetMaxLevel ()) 
+		{
+			PlayerPrefs.SetInt ("max_level", PlayerPrefs.GetInt ("max_level") + 1);
+		}
+	}
+
+	public static int GetMaxLevel()
+	{
+		return PlayerPrefs.GetInt ("max_level");
+	}
+
+    public static bool IsFirst
+    {
+        get
+        {
+            return PlayerPrefs.GetInt("first") == 1;
+        }
+    }
+
+    public static void SetFirst()
+    {
+        PlayerPrefs.SetInt("first", 1);
+    }
+}
