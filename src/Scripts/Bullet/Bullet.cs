@@ -1,6 +1,11 @@
 using UnityEngine;
 using Rooster;
 
+public enum BulletType
+{
+    Bullet1, Bullet2, Bullet3, Bullet4
+}
+
 public class Bullet : MonoBehaviour {
     public float damage;
     public float speed;

@@ -3,6 +3,11 @@ using System.Collections.Generic;
 using Rooster;
 using UnityEngine;
 
+public enum GiftType
+{
+    None, Bullet1, Bullet2, Bullet3, Bullet4, Bullet5
+}
+
 public class Gift : MonoBehaviour 
 {
     public GiftType type;
