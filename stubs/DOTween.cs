@@ -49,8 +49,8 @@ namespace DG.Tweening
             int k = 0;
             while (k < lengths.Length && left >= lengths[k])
                 left -= lengths[k++];
-            while (waypoint < k - 1)
-                onWaypointChange?.Invoke(++waypoint);
+            for (; waypoint < k - 1; waypoint++)
+                onWaypointChange?.Invoke(waypoint + 1);
             target.position = k == lengths.Length ? points[k] : Vector3.Lerp(points[k], points[k + 1], left / lengths[k]);
         }
     }
