@@ -166,7 +166,7 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void PauseStopsTimeUntilResumeAndRestartReloads()
+    public void PauseStopsTimeUntilResumeRestartReloadsAndMenuLeavesRunning()
     {
         Load("MainGame", 1);
         Host.Run(3.5f);
@@ -185,6 +185,12 @@ public class StageTests : GameTest
         Do("send ButtonPause OnMouseDown");
         Do("send PanelPause OnClickRestart");
         Assert.NotSame(game, GameManager.Instance);
+        Assert.Equal(1, Time.timeScale);
+
+        Host.Run(3.5f);
+        Do("send ButtonPause OnMouseDown");
+        Do("send PanelPause OnClickMenu");
+        Assert.NotNull(MenuManager.Instance);
         Assert.Equal(1, Time.timeScale);
     }
 

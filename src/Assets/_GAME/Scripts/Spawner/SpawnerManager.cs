@@ -182,6 +182,8 @@ public class SpawnerManager : MonoBehaviour
 
         if (enms.Count <= 0)
         {
+            StopCoroutine("CheckEnemyFlyingAttack");
+
             StartCoroutine("CheckNextLevel");
         }
         else

@@ -43,6 +43,8 @@ public class PauseManager : SingletonGame<PauseManager>
 
 	public void OnClickMenu()
 	{
+		Time.timeScale = 1;
+
 		Application.LoadLevel("MenuScene");
 	}
 }
