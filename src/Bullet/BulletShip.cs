@@ -5,7 +5,6 @@ using DG.Tweening;
 public class BulletShip : Bullet {
 
 
-    #region IMPLEMENTATION
     public override void OnEnable()
     {
         base.OnEnable();
@@ -24,5 +23,4 @@ public class BulletShip : Bullet {
             trans.Translate(Vector3.up * speed * Time.deltaTime);
         }
     }
-    #endregion
 }

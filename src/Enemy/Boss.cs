@@ -7,7 +7,6 @@ using Rooster;
 
 public class Boss : Enemy {
 
-    #region IMPLEMENTATION
     Vector3 posBegin;
     Vector3 posBullet;
     Vector3[] paths = new Vector3[3];
@@ -86,5 +85,4 @@ public class Boss : Enemy {
                 break;
         }
     }
-    #endregion
 }

@@ -24,7 +24,6 @@ public class Enemy : MonoBehaviour {
     {
         trans = transform;
     }
-    #region IMPLEMENTATION
     public virtual void OnEnable()
     {
         HPPool = hp;
@@ -203,5 +202,4 @@ public class Enemy : MonoBehaviour {
             col.transform.parent.GetComponent<SpaceShip>().UpdateLife();
         }
     }
-    #endregion
 }

@@ -5,7 +5,6 @@ using Rooster;
 public class Explosion : MonoBehaviour {
 
     public float timeDestroy;
-    #region IMPLEMENTATION
     Transform trans;
     private void Awake()
     {
@@ -26,5 +25,4 @@ public class Explosion : MonoBehaviour {
         yield return new WaitForSeconds(timeDestroy);
         PoolUtils.Despawn(trans);
     }
-    #endregion
 }

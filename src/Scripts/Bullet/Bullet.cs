@@ -15,7 +15,6 @@ public class Bullet : MonoBehaviour {
     {
         trans = transform;
     }
-    #region IMPLEMENTATION
     public virtual void OnEnable()
     {
     }
@@ -46,5 +45,4 @@ public class Bullet : MonoBehaviour {
             PoolUtils.Despawn(trans);
         }
     }
-    #endregion
 }

@@ -3,7 +3,6 @@ using System.Collections;
 
 public class BulletEnemy : Bullet {
 
-    #region IMPLEMENTATION
     public override void OnEnable()
     {
         base.OnEnable();
@@ -24,5 +23,4 @@ public class BulletEnemy : Bullet {
             trans.Translate(Vector3.down * speed * Time.deltaTime);
         }
     }
-    #endregion
 }

@@ -69,12 +69,12 @@ public class MenuManager : MonoBehaviour
         if (SoundManager.Instance.IsMusicOn)
         {
             SoundManager.Instance.MusicOff();
-            txtMusic.spriteName = "button_music_disable"; ;
+            txtMusic.spriteName = "button_music_disable";
         }
         else
         {
             SoundManager.Instance.MusicOn();
-            txtMusic.spriteName = "button_music"; ;
+            txtMusic.spriteName = "button_music";
             SoundManager.Instance.PlayMusic("rainforest");
         }
     }
@@ -84,12 +84,12 @@ public class MenuManager : MonoBehaviour
         if (SoundManager.Instance.IsSoundOn)
         {
             SoundManager.Instance.SoundOff();
-            txtSound.spriteName = "button_sound_disable"; ;
+            txtSound.spriteName = "button_sound_disable";
         }
         else
         {
             SoundManager.Instance.SoundOn();
-            txtSound.spriteName = "button_sound"; ;
+            txtSound.spriteName = "button_sound";
         }
     }
 		
