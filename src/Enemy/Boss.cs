@@ -20,7 +20,7 @@ public class Boss : Enemy {
     }
     public override void OnDisable() {
         base.OnDisable();
-        DG.Tweening.DOTween.Kill(trans);
+        DOTween.Kill(trans);
     }
     public void Move() { 
         if (!gameObject.activeSelf)
@@ -29,7 +29,7 @@ public class Boss : Enemy {
         trans.DOPath(path.Points, 40, PathType.CatmullRom, PathMode.TopDown2D, 10, Color.green ).SetLoops(-1, LoopType.Yoyo).OnComplete(() => { });
         StartCoroutine("StartFire");
     }
-    System.Collections.IEnumerator StartFire() {
+    IEnumerator StartFire() {
         while (true)
         {
             yield return new WaitForSeconds(Random.Range(3, 7));

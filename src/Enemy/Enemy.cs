@@ -32,7 +32,7 @@ public class Enemy : MonoBehaviour {
 
     public virtual void OnDisable()
     {
-        DG.Tweening.DOTween.Kill(trans);
+        DOTween.Kill(trans);
         StopAllCoroutines();
     }
 
@@ -113,7 +113,7 @@ public class Enemy : MonoBehaviour {
                 PoolUtils.Spawn<Coin>("Coin", trans.position, Quaternion.identity);
             }
             PoolUtils.Spawn<Explosion>("[Explosion]Enemy", trans.position, Quaternion.identity);
-            DG.Tweening.DOTween.Kill(trans);
+            DOTween.Kill(trans);
             PoolUtils.Despawn(trans);
             SoundManager.Instance.PlaySound("unit_soldier_death_03");
             SoundManager.Instance.PlaySound("explosion_large_01");

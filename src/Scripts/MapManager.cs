@@ -7,7 +7,7 @@ public class MapManager : MonoBehaviour {
     public GameObject itemLevel2;
     public UIGrid grid;
 
-    private int maxLevel = 60;
+    private int maxLevel = SpawnerManager.MAX_LEVEL;
     private List<ItemLevel> itemLevelList = new List<ItemLevel>();
 
 	void Start () {

@@ -73,7 +73,7 @@ public class UIManager : SingletonGame<UIManager>
             {
                 UIRoot.SetActive(false);
 
-                panelInfo.gameObject.SetActive(false);
+                panelInfo.SetActive(false);
 
                 if (callback != null)
                     callback();

@@ -8,9 +8,7 @@ public class LevelLoader : MonoBehaviour
 	{
 		TextAsset temp = Resources.Load (from_file_txt, typeof(TextAsset)) as TextAsset;
 
-		T resultObj = JsonReader.Deserialize<T> (temp.text);
-
-		return resultObj;
+		return JsonReader.Deserialize<T> (temp.text);
 	}
 
 	//convert type to string.
@@ -22,9 +20,7 @@ public class LevelLoader : MonoBehaviour
 	//conver string to type.
 	public static T ParserDataFromJsonString<T>(string json)
 	{
-		T dataObject = JsonReader.Deserialize<T> (json);
-
-		return dataObject;
+		return JsonReader.Deserialize<T> (json);
 	}
 
 }
