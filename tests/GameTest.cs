@@ -24,7 +24,7 @@ public abstract class GameTest
         if (stage > 0)
         {
             Load("MenuScene");
-            GameSharePref.SetCurrentState(stage);
+            GameSharePref.SetCurrentStage(stage);
         }
         Application.LoadLevel(scene);
         Host.Frame();

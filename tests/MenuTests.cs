@@ -82,7 +82,7 @@ public class MenuTests : GameTest
 
         Do("send Menu OnClickPlay");
         Do("send Item OnClick 0");
-        Assert.Equal(1, GameSharePref.GetCurrentState());
+        Assert.Equal(1, GameSharePref.GetCurrentStage());
         Assert.NotNull(SpawnerManager.Instance);
     }
 
@@ -93,7 +93,7 @@ public class MenuTests : GameTest
         GameSharePref.SetMaxLevel();
         Assert.Equal(1, GameSharePref.GetMaxLevel());
 
-        GameSharePref.SetCurrentState(1);
+        GameSharePref.SetCurrentStage(1);
         GameSharePref.SetMaxLevel();
         Assert.Equal(2, GameSharePref.GetMaxLevel());
     }

@@ -41,7 +41,7 @@ public class ItemLevel : MonoBehaviour
         if (isLock)
             return;
         
-		GameSharePref.SetCurrentState(level);
+		GameSharePref.SetCurrentStage(level);
 
 		Application.LoadLevel("MainGame");
     }

@@ -55,7 +55,7 @@ public class SpawnerManager : MonoBehaviour
 
     void Start ()
     {
-        nextLevel = GameSharePref.GetCurrentState();
+        nextLevel = GameSharePref.GetCurrentStage();
 
         maps = FindObjectsOfType<SelectArea>();
 
@@ -67,7 +67,7 @@ public class SpawnerManager : MonoBehaviour
 
     public void LoadLevel()
     {
-        var level = GameSharePref.GetCurrentState();
+        var level = GameSharePref.GetCurrentStage();
 
         LevelData ld = LevelLoader.ParserDataFromTxtFile<LevelData>("level" + level);
 

@@ -43,7 +43,7 @@ public class VictoryManager : SingletonGame<VictoryManager>
 
     public void OnClickNext()
     {
-        GameSharePref.SetCurrentState(GameSharePref.GetMaxLevel());
+        GameSharePref.SetCurrentStage(GameSharePref.GetMaxLevel());
 
         Application.LoadLevel("MainGame");
     }

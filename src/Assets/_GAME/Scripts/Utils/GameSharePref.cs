@@ -5,19 +5,19 @@ using UnityEngine;
 /// </summary>
 public class GameSharePref 
 {
-	public static int GetCurrentState()
+	public static int GetCurrentStage()
 	{
 		return PlayerPrefs.GetInt ("current_stage");
 	}
 
-	public static void SetCurrentState(int stage)
+	public static void SetCurrentStage(int stage)
 	{
 		PlayerPrefs.SetInt ("current_stage", stage);
 	}
 
 	public static void SetMaxLevel()
 	{
-		if (GetCurrentState () == GetMaxLevel ()) 
+		if (GetCurrentStage () == GetMaxLevel ()) 
 		{
 			PlayerPrefs.SetInt ("max_level", PlayerPrefs.GetInt ("max_level") + 1);
 		}
