@@ -100,7 +100,7 @@ public class SpawnerManager : MonoBehaviour
         }
     }
 
-    List<Enemy> enemiesContains = new List<Enemy>();
+    List<Enemy> attackingEnemies = new List<Enemy>();
 
     public void SpawnBoss()
     {
@@ -192,17 +192,17 @@ public class SpawnerManager : MonoBehaviour
 
             count = count > enms.Count ? enms.Count : count;
 
-            enemiesContains.Clear();
+            attackingEnemies.Clear();
 
             StopCoroutine("CheckEnemyFlyingAttack");
 
-            enemiesContains = enms.OrderBy((d) => System.Guid.NewGuid()).Take(count).ToList();
+            attackingEnemies = enms.OrderBy((d) => System.Guid.NewGuid()).Take(count).ToList();
 
             HOPath path = pathFlies[Random.Range(0, pathFlies.Count)];
 
-            for (var i = 0; i < enemiesContains.Count; i++)
+            for (var i = 0; i < attackingEnemies.Count; i++)
             {
-                enemiesContains[i].Attack(path);
+                attackingEnemies[i].Attack(path);
             }
 
             StartCoroutine("CheckEnemyFlyingAttack");
@@ -215,7 +215,7 @@ public class SpawnerManager : MonoBehaviour
         {
             yield return new WaitForSeconds(0.4f);
 
-            List<Enemy> enms = enemiesContains.Where((d) => d.gameObject.activeSelf && !d.IsEndAttack).ToList();
+            List<Enemy> enms = attackingEnemies.Where((d) => d.gameObject.activeSelf && !d.IsEndAttack).ToList();
 
             if (enms.Count <= 0)
             {
