@@ -180,10 +180,10 @@ public class SpawnerManager : MonoBehaviour
     {
         List<Enemy> enms = enemyActiveList.Where((d) => d.gameObject.activeSelf).ToList();
 
+        StopCoroutine("CheckEnemyFlyingAttack");
+
         if (enms.Count <= 0)
         {
-            StopCoroutine("CheckEnemyFlyingAttack");
-
             StartCoroutine("CheckNextLevel");
         }
         else
@@ -193,8 +193,6 @@ public class SpawnerManager : MonoBehaviour
             count = count > enms.Count ? enms.Count : count;
 
             attackingEnemies.Clear();
-
-            StopCoroutine("CheckEnemyFlyingAttack");
 
             attackingEnemies = enms.OrderBy((d) => System.Guid.NewGuid()).Take(count).ToList();
 
